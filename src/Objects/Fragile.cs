@@ -1,0 +1,56 @@
+using UnityEngine;
+
+namespace Objects {
+    /// <summary>
+    /// Every contact, entering or staying, subtracts its relative speed from integrity, so resting
+    /// contacts keep wearing it down.
+    /// </summary>
+    public class Fragile : MonoBehaviour {
+        public float integrity;
+        public GameObject remains;
+
+        private void OnCollisionEnter2D(Collision2D collision) {
+            EvaluateCollision(collision);
+        }
+
+        private void OnCollisionEnter(Collision collision) {
+            EvaluateCollision(collision);
+        }
+
+        private void OnCollisionStay2D(Collision2D collision) {
+            EvaluateCollision(collision);
+        }
+
+        private void OnCollisionStay(Collision collision) {
+            EvaluateCollision(collision);
+        }
+
+        private void EvaluateCollision(Collision2D collision) {
+            Collide(collision.relativeVelocity.magnitude);
+        }
+
+        private void EvaluateCollision(Collision collision) {
+            Collide(collision.relativeVelocity.magnitude);
+        }
+
+        private void Collide(float magnitude) {
+            integrity -= magnitude;
+            // At or below zero breaks it.
+            if (integrity <= 0.0f) {
+                Fracture();
+            }
+        }
+
+        /// <summary>
+        /// Remains, if set, take the current pose before this object is destroyed.
+        /// </summary>
+        private void Fracture() {
+            if (remains != null) {
+                Transform transform1 = transform;
+                Instantiate(remains, transform1.position, transform1.rotation);
+            }
+
+            Destroy(gameObject);
+        }
+    }
+}
