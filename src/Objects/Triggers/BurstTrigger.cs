@@ -42,14 +42,14 @@ namespace Objects.Triggers {
                 if (delay <= 0f) {
                     Triggered?.Invoke();
                     remaining--;
-                }
                 
-                if (remaining <= 0) {
-                    // Adding rather than setting keeps this frame's overshoot.
-                    delay += period;
-                    state = TriggerState.Wait;
-                } else {
-                    delay += spacing;
+                    if (remaining <= 0) {
+                        // Adding rather than setting keeps this frame's overshoot.
+                        delay += period;
+                        state = TriggerState.Wait;
+                    } else {
+                        delay += spacing;
+                    }
                 }
             }
         }

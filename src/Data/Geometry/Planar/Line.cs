@@ -26,7 +26,7 @@ namespace Data.Geometry.Planar
         public Vector2 Origin => origin;
         public Vector2 Dir => dir;
 
-        public Line Normalized => new(origin, dir);
+        public Line Normalized => new(origin, dir.normalized);
 
         /// <summary>
         /// Signed perpendicular distance from the line; the sign gives the side of the line, and
@@ -40,6 +40,18 @@ namespace Data.Geometry.Planar
         public bool ContainsT(float t) => true;
 
         public float ClampT(float t) => t;
+
+        /// <summary>
+        /// False, with point left at zero, when the lines are parallel.
+        /// </summary>
+        public bool Intersect(Line other, out Vector2 point)
+        {
+            float determinant = ExtendedVector2.Determinant(dir, other.dir);
+            point = default;
+            if (Math.Abs(determinant) < 1e-6f) return false;
+            point = origin + dir * (ExtendedVector2.Determinant(other.origin - origin, other.dir) / determinant);
+            return true;
+        }
 
         /// <summary>
         /// t is in units of lineDir, not distance: origin (0,0), dir (2,0), point (3,5) gives 6/4 =

@@ -1,0 +1,9 @@
+namespace Data.Geometry
+{
+    public enum Axis
+    {
+        X,
+        Y,
+        Z
+    }
+}

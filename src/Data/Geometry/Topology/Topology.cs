@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Data.Geometry.Topology
+{
+    public interface Topology
+    {
+        Mesh Mesh();
+    }
+}

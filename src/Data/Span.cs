@@ -1,0 +1,4 @@
+namespace Data
+{
+    public readonly record struct Span(float Start, float End);
+}

@@ -1,0 +1,4 @@
+namespace Design.Geometry.Planar {
+    public interface Area {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Objects {
+    public enum Badge {
+        Heart,
+        Spook,
+        Poison,
+        Sleep,
+        Stuck,
+        Slow
+    }
+}
