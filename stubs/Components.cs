@@ -58,7 +58,7 @@ namespace UnityEngine
         }
     }
 
-    public enum MeshTopology { Triangles, Quads, Lines, LineStrip, Points }
+    public enum MeshTopology { Triangles, Lines }
 
     public class Mesh : Object
     {
@@ -68,7 +68,6 @@ namespace UnityEngine
         public Vector3[] vertices { get; private set; } = new Vector3[0];
         public Vector3[] normals { get; private set; } = new Vector3[0];
         public Color32[] colors32 { get; private set; } = new Color32[0];
-        public int subMeshCount => submeshes.Count;
 
         public void Clear()
         {

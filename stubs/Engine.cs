@@ -161,6 +161,7 @@ namespace UnityEngine
                 for (var type = pair.Key.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(pair.Value, Map(field.GetValue(pair.Key), map));
+                if (pair.Key is Behaviour behaviour) ((Behaviour) pair.Value).enabled = behaviour.enabled;
             }
             place(root);
             Awake(root.gameObject);
@@ -230,7 +231,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
-    public enum KeyCode { None, Return, Escape, Space, Mouse0 }
+    public enum KeyCode { None, Return, Escape, Space }
 
     public static class Input
     {
