@@ -48,8 +48,10 @@ namespace UnityEngine
         {
             if (keys.Length == 0) return 0;
             if (time <= keys[0].time) return keys[0].value;
-            for (var i = 1; i < keys.Length; i++) {
-                if (time <= keys[i].time) {
+            for (var i = 1; i < keys.Length; i++)
+            {
+                if (time <= keys[i].time)
+                {
                     Keyframe a = keys[i - 1], b = keys[i];
                     return a.value + (b.value - a.value) * (time - a.time) / (b.time - a.time);
                 }
@@ -98,8 +100,10 @@ namespace UnityEngine
         public void RecalculateNormals()
         {
             var sums = new Vector3[vertices.Length];
-            foreach (var (indices, _) in submeshes.Where(s => s.topology == MeshTopology.Triangles)) {
-                for (var i = 0; i + 2 < indices.Length; i += 3) {
+            foreach (var (indices, _) in submeshes.Where(s => s.topology == MeshTopology.Triangles))
+            {
+                for (var i = 0; i + 2 < indices.Length; i += 3)
+                {
                     Vector3 face = Vector3.Cross(vertices[indices[i + 1]] - vertices[indices[i]], vertices[indices[i + 2]] - vertices[indices[i]]);
                     for (var corner = i; corner < i + 3; corner++) sums[indices[corner]] += face;
                 }

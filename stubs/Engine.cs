@@ -46,7 +46,8 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             var behaviours = objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-            foreach (var behaviour in behaviours.Where(b => !b.started && Running(b))) {
+            foreach (var behaviour in behaviours.Where(b => !b.started && Running(b)))
+            {
                 behaviour.started = true;
                 Send(behaviour, "Start");
             }
@@ -62,12 +63,14 @@ namespace UnityEngine
 
         internal static void Send(MonoBehaviour target, string method, object argument = null)
         {
-            for (var type = target.GetType(); type != typeof(MonoBehaviour); type = type.BaseType) {
+            for (var type = target.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+            {
                 var found = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(m => m.Name == method && (argument is null
                         ? m.GetParameters().Length == 0
                         : m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsInstanceOfType(argument)));
-                if (found != null) {
+                if (found != null)
+                {
                     found.Invoke(target, BindingFlags.DoNotWrapExceptions, null, argument is null ? null : new[] {argument}, null);
                     return;
                 }
@@ -78,7 +81,8 @@ namespace UnityEngine
         {
             if (!gameObject.live || !gameObject.activeInHierarchy) return;
             foreach (var transform in gameObject.transform.Hierarchy().Where(t => t.gameObject.activeInHierarchy).ToList())
-            foreach (var behaviour in transform.gameObject.components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToList()) {
+            foreach (var behaviour in transform.gameObject.components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToList())
+            {
                 behaviour.awoken = true;
                 Send(behaviour, "Awake");
             }
@@ -94,8 +98,10 @@ namespace UnityEngine
 
         private static void Step(Coroutine coroutine)
         {
-            do {
-                if (!coroutine.routine.MoveNext()) {
+            do
+            {
+                if (!coroutine.routine.MoveNext())
+                {
                     Finish(coroutine);
                     return;
                 }
@@ -103,7 +109,8 @@ namespace UnityEngine
                     ? Start(coroutine.owner, nested)
                     : coroutine.routine.Current;
                 coroutine.since = frame;
-            } while (coroutine.wait is Coroutine inner && inner.done);
+            }
+            while (coroutine.wait is Coroutine inner && inner.done);
         }
 
         private static void Finish(Coroutine coroutine)
@@ -121,18 +128,23 @@ namespace UnityEngine
 
         private static void Purge()
         {
-            while (doomed.Count > 0) {
+            while (doomed.Count > 0)
+            {
                 var target = doomed[0];
                 doomed.RemoveAt(0);
                 if (target.destroyed) continue;
-                if (target is GameObject gameObject) {
+                if (target is GameObject gameObject)
+                {
                     gameObject.transform.parent?.children.Remove(gameObject.transform);
-                    foreach (var transform in gameObject.transform.Hierarchy().ToList()) {
+                    foreach (var transform in gameObject.transform.Hierarchy().ToList())
+                    {
                         foreach (var component in transform.gameObject.components.ToList()) Remove(component);
                         transform.gameObject.destroyed = true;
                         objects.Remove(transform.gameObject);
                     }
-                } else if (target is Component component) {
+                }
+                else if (target is Component component)
+                {
                     Remove(component);
                 }
             }
@@ -140,7 +152,8 @@ namespace UnityEngine
 
         private static void Remove(Component component)
         {
-            if (component is MonoBehaviour behaviour) {
+            if (component is MonoBehaviour behaviour)
+            {
                 if (behaviour.awoken) Send(behaviour, "OnDestroy");
                 foreach (var coroutine in coroutines.Where(c => c.owner == behaviour).ToList()) Finish(coroutine);
             }
@@ -157,7 +170,8 @@ namespace UnityEngine
             var source = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>();
             var root = Clone(source.transform, null, map);
-            foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform))) {
+            foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
+            {
                 for (var type = pair.Key.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(pair.Value, Map(field.GetValue(pair.Key), map));
@@ -184,7 +198,8 @@ namespace UnityEngine
 
         private static object Map(object value, Dictionary<Object, Object> map)
         {
-            switch (value) {
+            switch (value)
+            {
                 case Object reference when map.TryGetValue(reference, out var counterpart):
                     return counterpart;
                 case Array array:

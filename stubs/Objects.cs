@@ -24,7 +24,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => Engine.Copy(original, copy => { });
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Copy(original, copy => {
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Copy(original, copy =>
+        {
             Vector3 position = copy.localPosition;
             Quaternion rotation = copy.localRotation;
             copy.parent = parent;
@@ -33,7 +34,8 @@ namespace UnityEngine
         });
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => Engine.Copy(original, copy => {
+            => Engine.Copy(original, copy =>
+            {
                 copy.position = position;
                 copy.rotation = rotation;
             });
@@ -133,12 +135,14 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
 
-        public Vector3 position {
+        public Vector3 position
+        {
             get => parentTransform is null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
             set => localPosition = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
         }
 
-        public Quaternion rotation {
+        public Quaternion rotation
+        {
             get => parentTransform is null ? localRotation : parentTransform.rotation * localRotation;
             set => localRotation = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
@@ -146,9 +150,11 @@ namespace UnityEngine
         public Vector3 up => rotation * Vector3.up;
 
         /// <summary>Setting it keeps the world position and rotation.</summary>
-        public Transform parent {
+        public Transform parent
+        {
             get => parentTransform;
-            set {
+            set
+            {
                 Vector3 worldPosition = position;
                 Quaternion worldRotation = rotation;
                 parentTransform?.children.Remove(this);

@@ -105,7 +105,8 @@ namespace UnityEngine
         {
             Vector3 f = forward.normalized, r = Vector3.Cross(upwards, f).normalized;
             // Forward along up leaves no plane to turn in, so take the shortest turn from +z.
-            if (r == Vector3.zero) {
+            if (r == Vector3.zero)
+            {
                 Vector3 axis = Vector3.Cross(Vector3.forward, f);
                 return axis == Vector3.zero
                     ? (f.z >= 0 ? identity : AngleAxis(MathF.PI, Vector3.up))
@@ -113,15 +114,18 @@ namespace UnityEngine
             }
             Vector3 u = Vector3.Cross(f, r);
             float trace = r.x + u.y + f.z;
-            if (trace > 0) {
+            if (trace > 0)
+            {
                 float s = MathF.Sqrt(trace + 1) * 2;
                 return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, s / 4);
             }
-            if (r.x >= u.y && r.x >= f.z) {
+            if (r.x >= u.y && r.x >= f.z)
+            {
                 float s = MathF.Sqrt(1 + r.x - u.y - f.z) * 2;
                 return new Quaternion(s / 4, (r.y + u.x) / s, (f.x + r.z) / s, (u.z - f.y) / s);
             }
-            if (u.y > f.z) {
+            if (u.y > f.z)
+            {
                 float s = MathF.Sqrt(1 + u.y - r.x - f.z) * 2;
                 return new Quaternion((r.y + u.x) / s, s / 4, (u.z + f.y) / s, (f.x - r.z) / s);
             }
