@@ -1,6 +1,6 @@
 // The host's part, played here in place of the Unity editor: it builds one battle scene as the scene
-// file would hold it, runs frames on the stand-in engine, starts WizardArmy.Iterate each turn as the
-// editor's "Iterate" menu does, and once picks a loot card as a click on a LootChoice would.
+// file would hold it, runs frames on the stand-in engine, starts the army's turn (WizardArmy.Iterate)
+// as a coroutine each turn, and once picks a loot card as a click on a LootChoice would.
 using System;
 using System.Linq;
 using Audio;

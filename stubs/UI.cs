@@ -3,7 +3,13 @@ namespace UnityEngine.UI
 {
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        private float fill = 1;
+
+        public float fillAmount
+        {
+            get => fill;
+            set => fill = System.Math.Clamp(value, 0f, 1f);
+        }
     }
 }
 

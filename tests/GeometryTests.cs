@@ -126,6 +126,7 @@ public class GeometryTests : Scene
         Near(new Vector2(1, 0), touch.a);
         Assert.True(circle.Intersects(new Circle2(new Vector2(2, 0), 1)));
         Assert.False(circle.Intersects(new Circle2(new Vector2(3, 0), 1)));
+        Assert.False(new Circle2(Vector2.zero, 5).Intersects(new Circle2(new Vector2(1, 0), 1)));
         Assert.Equal(0, circle.Intersection(new Circle2(new Vector2(3, 0), 1)).count);
         Assert.Equal(0, circle.Intersection(new Circle2(new Vector2(0.2f, 0), 0.5f)).count);
     }

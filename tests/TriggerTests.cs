@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Objects;
 using Objects.Spawners;
@@ -48,20 +49,20 @@ public class TriggerTests : Scene
     public void BurstTriggerFiresItsSizeSpacedApartThenWaits()
     {
         var trigger = new GameObject("Burst").AddComponent<BurstTrigger>();
-        (trigger.size, trigger.spacing, trigger.period) = (3, 0.5f, 1f);
+        (trigger.delay, trigger.size, trigger.spacing, trigger.period) = (0.5f, 3, 0.5f, 2f);
         var spawner = Spawner<RectangleSpawner>(trigger);
         spawner.position = new Vector2(1, 1);
         spawner.size = new Vector2(2, 1);
         spawner.gameObject.SetActive(true);
-        Frames(2);
-        Assert.Single(Spawned());
-        Frames(5);
-        Assert.Equal(3, Spawned().Length);
+        var fired = new List<int>();
+        for (var frame = 1; frame <= 36; frame++)
+        {
+            var before = Spawned().Length;
+            Frames(1);
+            if (Spawned().Length > before) fired.Add(frame);
+        }
+        Assert.Equal(new[] {4, 8, 12, 28, 32, 36}, fired);
         Assert.All(Spawned(), p => Assert.True(p.x >= 1 && p.x <= 3 && p.y >= 1 && p.y <= 2));
-        Frames(7);
-        Assert.Equal(3, Spawned().Length);
-        Frames(1);
-        Assert.Equal(4, Spawned().Length);
     }
 
     [Fact]

@@ -27,9 +27,8 @@ namespace Objects.Triggers {
         // Update is called once per frame
         void Update() {
             // A single frame can move from Wait to Burst and fire.
+            delay -= Time.deltaTime;
             if (state is TriggerState.Wait) {
-                delay -= Time.deltaTime;
-
                 if (delay <= 0f) {
                     state = TriggerState.Burst;
                     remaining = size;
@@ -37,8 +36,6 @@ namespace Objects.Triggers {
             }
             
             if (state is TriggerState.Burst) {
-                delay -= Time.deltaTime;
-
                 if (delay <= 0f) {
                     Triggered?.Invoke();
                     remaining--;

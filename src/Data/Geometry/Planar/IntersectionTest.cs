@@ -24,7 +24,7 @@ namespace Data.Geometry.Planar {
             return second ? new ResultsMax2<Vector2>(p2) : default;
         }
 
-        public static bool CirclesOverlap(Vector2 aPos, float aRadius, Vector2 bPos, float bRadius) => Vector2.Distance(aPos, bPos) <= aRadius + bRadius;
+        public static bool CirclesOverlap(Vector2 aPos, float aRadius, Vector2 bPos, float bRadius) => CirclesIntersectionPoints(aPos, aRadius, bPos, bRadius).count > 0;
 
         /// <summary>
         /// None when the circles miss, one lies inside the other or they share a center; one point
