@@ -129,7 +129,7 @@ public class GameTests : Scene
     {
         var witch = Witch(5);
         Army(1, 2);
-        var combatant = Instantiate(Engine.Prefab("Knight").AddComponent<Combatant>());
+        var combatant = Object.Instantiate(Engine.Prefab("Knight").AddComponent<Combatant>());
         combatant.step = 0.75f;
         combatant.StartCoroutine(combatant.Iterate());
         combatant.StartCoroutine(combatant.Iterate());
@@ -140,8 +140,6 @@ public class GameTests : Scene
         Assert.True(combatant == null);
         Assert.Equal(4, witch.health);
     }
-
-    private static T Instantiate<T>(T original) where T : Object => Object.Instantiate(original);
 
     [Fact]
     public void FirstTurnDrawsThreeCardsIntoTheHand()
