@@ -89,8 +89,8 @@ public class DataTests : Scene
         Assert.False(tiling.IsValid(1, 1));
         Assert.Throws<System.IndexOutOfRangeException>(() => tiling.Tile(1, 1));
         Assert.Same(tiling.Tile(0, 0), tiling.Tile(new Index2(0, 0)));
-        Assert.Throws<System.IndexOutOfRangeException>(() => tiling.InitializeCells(new Index2(0, 0)));
-        Assert.Single(tiling.Tiles());
+        tiling.InitializeCells(new Index2(0, 0));
+        Assert.Equal(5, tiling.Tiles().Count());
         Assert.Equal(1f, tiling.Distance);
     }
 

@@ -302,6 +302,7 @@ public class GameTests : Scene
         Frames(1);
         Assert.Equal(0, Count<Tracker>());
         fragile.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D {relativeVelocity = new Vector2(3, 4)});
+        fragile.gameObject.SendMessage("OnCollisionStay2D", new Collision2D {relativeVelocity = new Vector2(3, 4)});
         Frames(1);
         Assert.True(fragile == null);
         Near(new Vector3(1, 2, 0), Object.FindObjectsByType<Tracker>(FindObjectsSortMode.None).Single().transform.position);

@@ -22,6 +22,7 @@ public class GeometryTests : Scene
         Assert.Equal(2f, Axis.Y.Select(new Vector3(1, 2, 3)));
         Assert.Equal(6, Axis.Z.Select(new Index3(4, 5, 6)));
         Near(new Vector3(1, 1, 3), Axis.X.Interpolate(new Boundaries(Vector3.zero, new Vector3(4, 2, 6)), 0.25f));
+        Near(new Vector3(2, 0, 3), Axis.Y.Interpolate(new Boundaries(new Vector3(4, 0, 0), new Vector3(-4, 2, 6)), 0));
         Near(Vector3.left, Axis.X.Rotation() * Vector3.forward);
         Near(Vector3.down, Axis.Y.Rotation() * Vector3.forward);
         Near(Vector3.forward, Axis.Z.Rotation() * Vector3.forward);
@@ -43,6 +44,8 @@ public class GeometryTests : Scene
         var flipped = new Boundaries(new Vector3(5, 0, 0), new Vector3(-2, 1, 1));
         Near(new Vector3(3, 0, 0), flipped.Minimum);
         Near(new Vector3(5, 1, 1), flipped.Maximum);
+        Near(new Vector3(5, 0, 0), flipped.ClosestCorner(new Vector3(6, 0, 0)));
+        Near(new Vector3(5, 0.5f, 0.5f), flipped.ClosestSurfacePoint(new Vector3(4.9f, 0.5f, 0.5f)));
     }
 
     [Fact]
@@ -53,6 +56,7 @@ public class GeometryTests : Scene
         Assert.Equal(new Boundaries(Vector3.zero, new Vector3(3, 3, 3)), Boundaries.Join(box, new Boundaries(new Vector3(2, 2, 2), new Vector3(1, 1, 1))));
         Assert.Throws<InvalidOperationException>(() => Boundaries.Join());
         Assert.Equal(22f, box.Surface);
+        Assert.Equal(22f, new Boundaries(Vector3.zero, new Vector3(-1, 2, 3)).Surface);
         Assert.Equal(6f, box.Volume);
     }
 

@@ -8,6 +8,7 @@ namespace Objects {
     public class Fragile : MonoBehaviour {
         public float integrity;
         public GameObject remains;
+        private bool fractured;
 
         private void OnCollisionEnter2D(Collision2D collision) {
             EvaluateCollision(collision);
@@ -36,7 +37,7 @@ namespace Objects {
         private void Collide(float magnitude) {
             integrity -= magnitude;
             // At or below zero breaks it.
-            if (integrity <= 0.0f) {
+            if (integrity <= 0.0f && !fractured) {
                 Fracture();
             }
         }
@@ -45,6 +46,7 @@ namespace Objects {
         /// Remains, if set, take the current pose before this object is destroyed.
         /// </summary>
         private void Fracture() {
+            fractured = true;
             if (remains != null) {
                 Transform transform1 = transform;
                 Instantiate(remains, transform1.position, transform1.rotation);

@@ -70,7 +70,7 @@ namespace Data.Geometry
         }
 
         /// <summary>
-        /// Point at ratio along the axis, centred on the other two. With Minimum (0,0,0), Extent
+        /// Point at ratio along the axis, centred on the other two. With Anchor (0,0,0), Extent
         /// (4,2,6), axis X and ratio 0.25, the result is (1,1,3). Ratio is not clamped, so values
         /// outside 0 to 1 lie beyond the boundaries.
         /// </summary>
@@ -80,19 +80,19 @@ namespace Data.Geometry
             {
                 case Axis.X:
                     return new Vector3(
-                        boundaries.Minimum.x + boundaries.Extent.x * ratio,
-                        boundaries.Minimum.y + boundaries.Extent.y / 2,
-                        boundaries.Minimum.z + boundaries.Extent.z / 2);
+                        boundaries.Anchor.x + boundaries.Extent.x * ratio,
+                        boundaries.Anchor.y + boundaries.Extent.y / 2,
+                        boundaries.Anchor.z + boundaries.Extent.z / 2);
                 case Axis.Y:
                     return new Vector3(
-                        boundaries.Minimum.x + boundaries.Extent.x / 2,
-                        boundaries.Minimum.y + boundaries.Extent.y * ratio,
-                        boundaries.Minimum.z + boundaries.Extent.z / 2);
+                        boundaries.Anchor.x + boundaries.Extent.x / 2,
+                        boundaries.Anchor.y + boundaries.Extent.y * ratio,
+                        boundaries.Anchor.z + boundaries.Extent.z / 2);
                 case Axis.Z:
                     return new Vector3(
-                        boundaries.Minimum.x + boundaries.Extent.x / 2,
-                        boundaries.Minimum.y + boundaries.Extent.y / 2,
-                        boundaries.Minimum.z + boundaries.Extent.z * ratio);
+                        boundaries.Anchor.x + boundaries.Extent.x / 2,
+                        boundaries.Anchor.y + boundaries.Extent.y / 2,
+                        boundaries.Anchor.z + boundaries.Extent.z * ratio);
             }
 
             throw new ArgumentOutOfRangeException(nameof(axis), axis, "There is no fourth dimension here");

@@ -33,9 +33,10 @@ namespace Data.Geometry
         public float Height => Extent.y;
         public float Depth => Extent.z;
         /// <summary>
-        /// This is 2(xy + yz + xz). For extent (1, 2, 3): ((1+2)*3 + 2)*2 = 22.
+        /// This is 2(xy + yz + xz) over the absolute extent. For extent (1, 2, 3) or (-1, 2, 3):
+        /// ((1+2)*3 + 2)*2 = 22.
         /// </summary>
-        public float Surface => ((Extent.x + Extent.y) * Extent.z + (Extent.x * Extent.y)) * 2f;
+        public float Surface => ((Absolute(Extent.x) + Absolute(Extent.y)) * Absolute(Extent.z) + Absolute(Extent.x * Extent.y)) * 2f;
         public float Volume => Extent.x * Extent.y * Extent.z;
         /// <summary>
         ///     Interprets a cuboid as a cubic graph and gets vertex i where i is between 0 and 7 inclusive.
@@ -71,21 +72,22 @@ namespace Data.Geometry
             => Minimum.x <= point.x && Minimum.y <= point.y && Minimum.z <= point.z
             && Maximum.x >= point.x && Maximum.y >= point.y && Maximum.z >= point.z;
         /// <summary>
-        /// On each axis this moves half the extent from Center toward the side the point lies on.
+        /// On each axis this moves half the absolute extent from Center toward the side the point
+        /// lies on.
         /// </summary>
         public Vector3 ClosestCorner(Vector3 point)
-            => new Vector3(Center.x + (Sign(point.x - Center.x) * Extent.x / 2f), Center.y + (Sign(point.y - Center.y) * Extent.y / 2f), Center.z + (Sign(point.z - Center.z) * Extent.z / 2f));
+            => new Vector3(Center.x + (Sign(point.x - Center.x) * Absolute(Extent.x) / 2f), Center.y + (Sign(point.y - Center.y) * Absolute(Extent.y) / 2f), Center.z + (Sign(point.z - Center.z) * Absolute(Extent.z) / 2f));
         public Vector3 ClosestContainedPoint(Vector3 point)
             => new Vector3(Clamp.Range(point.x, Minimum.x, Maximum.x), Clamp.Range(point.y, Minimum.y, Maximum.y), Clamp.Range(point.z, Minimum.z, Maximum.z));
         public Vector3 ClosestSurfacePoint(Vector3 point)
         {
             float px = point.x - Center.x, py = point.y - Center.y, pz = point.z - Center.z;
             float apx = Mathf.Abs(px), apy = Mathf.Abs(py), apz = Mathf.Abs(pz);
-            float dx = apx - Extent.x / 2f, dy = apy - Extent.y / 2f, dz = apz - Extent.z / 2f;
+            float dx = apx - Absolute(Extent.x) / 2f, dy = apy - Absolute(Extent.y) / 2f, dz = apz - Absolute(Extent.z) / 2f;
             // The axis with the largest dx, dy or dz is snapped to its face. On ties x wins over
             // y, and y over z. The other two axes go through AtMost.
             bool a = dz <= dx && dy <= dx, b = !a && (dx <= dy && dz <= dy), c = !a && !b;
-            return new Vector3(Center.x + Sign(px) * (a ? Extent.x / 2f : AtMost(apx, Extent.x / 2f)), Center.y + Sign(py) * (b ? Extent.y / 2f : AtMost(apy, Extent.y / 2f)), Center.z + Sign(pz) * (c ? Extent.z / 2f : AtMost(apz, Extent.z / 2f)));
+            return new Vector3(Center.x + Sign(px) * (a ? Absolute(Extent.x) / 2f : AtMost(apx, Absolute(Extent.x) / 2f)), Center.y + Sign(py) * (b ? Absolute(Extent.y) / 2f : AtMost(apy, Absolute(Extent.y) / 2f)), Center.z + Sign(pz) * (c ? Absolute(Extent.z) / 2f : AtMost(apz, Absolute(Extent.z) / 2f)));
         }
         public Boundaries Expand(Vector3 point)
         {

@@ -41,19 +41,18 @@ namespace Data.Tiling.Rectangular
         }
 
         /// <summary>
-        /// A neighbour outside the band makes Tile throw. Any neighbours earlier in this order stay
-        /// created.
+        /// Creates the neighbours that lie inside the band.
         /// </summary>
         public void InitializeCells(Index2 index)
         {
-            Tile(index.x + 1, index.y + 1);
-            Tile(index.x + 1, index.y);
-            Tile(index.x + 1, index.y - 1);
-            Tile(index.x, index.y - 1);
-            Tile(index.x - 1, index.y - 1);
-            Tile(index.x - 1, index.y);
-            Tile(index.x - 1, index.y + 1);
-            Tile(index.x, index.y + 1);
+            InitializeValidCell(index.x + 1, index.y + 1);
+            InitializeValidCell(index.x + 1, index.y);
+            InitializeValidCell(index.x + 1, index.y - 1);
+            InitializeValidCell(index.x, index.y - 1);
+            InitializeValidCell(index.x - 1, index.y - 1);
+            InitializeValidCell(index.x - 1, index.y);
+            InitializeValidCell(index.x - 1, index.y + 1);
+            InitializeValidCell(index.x, index.y + 1);
         }
 
         public void InitializeCell(Index2 index)
@@ -65,6 +64,7 @@ namespace Data.Tiling.Rectangular
         }
 
         public void InitializeCell(int x, int y) { InitializeCell(new Index2(x, y)); }
+        private void InitializeValidCell(int x, int y) { if (IsValid(x, y)) InitializeCell(x, y); }
 
         private Vector2 Position(Index2 index) { return new Vector2(index.x * distance, index.y * distance); }
         private Vector2 Position(int x, int y) { return new Vector2(x * distance, y * distance); }
