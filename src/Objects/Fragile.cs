@@ -48,8 +48,7 @@ namespace Objects {
         private void Fracture() {
             fractured = true;
             if (remains != null) {
-                Transform transform1 = transform;
-                Instantiate(remains, transform1.position, transform1.rotation);
+                Instantiate(remains, transform.position, transform.rotation);
             }
 
             Destroy(gameObject);

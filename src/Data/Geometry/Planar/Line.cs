@@ -17,10 +17,8 @@ namespace Data.Geometry.Planar
 
         public Line(Vector2 origin, Vector2 dir)
         {
-            var o = origin;
-            var d = dir;
-            this.origin = o;
-            this.dir = d;
+            this.origin = origin;
+            this.dir = dir;
         }
 
         public Vector2 Origin => origin;
