@@ -13,9 +13,9 @@ namespace Objects {
             // The original card, not the displayed copy, is what Chosen hands to the deck.
             this.card = card;
 
-            Card card1 = Instantiate(card, transform);
-            card1.gameObject.layer = LayerMask.NameToLayer("Loot");
-            card1.AnimateDraw();
+            Card copy = Instantiate(card, transform);
+            copy.gameObject.layer = LayerMask.NameToLayer("Loot");
+            copy.AnimateDraw();
         }
 
         public void Chosen() {

@@ -86,8 +86,8 @@ namespace Data.Geometry
             float dx = apx - Absolute(Extent.x) / 2f, dy = apy - Absolute(Extent.y) / 2f, dz = apz - Absolute(Extent.z) / 2f;
             // The axis with the largest dx, dy or dz is snapped to its face. On ties x wins over
             // y, and y over z. The other two axes go through AtMost.
-            bool a = dz <= dx && dy <= dx, b = !a && (dx <= dy && dz <= dy), c = !a && !b;
-            return new Vector3(Center.x + Sign(px) * (a ? Absolute(Extent.x) / 2f : AtMost(apx, Absolute(Extent.x) / 2f)), Center.y + Sign(py) * (b ? Absolute(Extent.y) / 2f : AtMost(apy, Absolute(Extent.y) / 2f)), Center.z + Sign(pz) * (c ? Absolute(Extent.z) / 2f : AtMost(apz, Absolute(Extent.z) / 2f)));
+            bool snapX = dz <= dx && dy <= dx, snapY = !snapX && (dx <= dy && dz <= dy), snapZ = !snapX && !snapY;
+            return new Vector3(Center.x + Sign(px) * (snapX ? Absolute(Extent.x) / 2f : AtMost(apx, Absolute(Extent.x) / 2f)), Center.y + Sign(py) * (snapY ? Absolute(Extent.y) / 2f : AtMost(apy, Absolute(Extent.y) / 2f)), Center.z + Sign(pz) * (snapZ ? Absolute(Extent.z) / 2f : AtMost(apz, Absolute(Extent.z) / 2f)));
         }
         public Boundaries Expand(Vector3 point)
         {
@@ -102,9 +102,9 @@ namespace Data.Geometry
         {
             // Materialising once avoids enumerating the input six times. An empty input makes Min
             // throw.
-            var boundariess = boundaries as Boundaries[] ?? boundaries.ToArray();
-            var anchor = new Vector3(boundariess.Select(box => box.Minimum.x).Min(), boundariess.Select(box => box.Minimum.y).Min(), boundariess.Select(box => box.Minimum.z).Min());
-            var zenith = new Vector3(boundariess.Select(box => box.Maximum.x).Max(), boundariess.Select(box => box.Maximum.y).Max(), boundariess.Select(box => box.Maximum.z).Max());
+            var boxes = boundaries as Boundaries[] ?? boundaries.ToArray();
+            var anchor = new Vector3(boxes.Select(box => box.Minimum.x).Min(), boxes.Select(box => box.Minimum.y).Min(), boxes.Select(box => box.Minimum.z).Min());
+            var zenith = new Vector3(boxes.Select(box => box.Maximum.x).Max(), boxes.Select(box => box.Maximum.y).Max(), boxes.Select(box => box.Maximum.z).Max());
             return new Boundaries(anchor, zenith - anchor);
         }
         public void Deconstruct(out Vector3 Anchor, out Vector3 Extent)
