@@ -83,11 +83,12 @@ namespace Data.Geometry
         {
             float px = point.x - Center.x, py = point.y - Center.y, pz = point.z - Center.z;
             float apx = Mathf.Abs(px), apy = Mathf.Abs(py), apz = Mathf.Abs(pz);
-            float dx = apx - Absolute(Extent.x) / 2f, dy = apy - Absolute(Extent.y) / 2f, dz = apz - Absolute(Extent.z) / 2f;
+            float hx = Absolute(Extent.x) / 2f, hy = Absolute(Extent.y) / 2f, hz = Absolute(Extent.z) / 2f;
+            float dx = apx - hx, dy = apy - hy, dz = apz - hz;
             // The axis with the largest dx, dy or dz is snapped to its face. On ties x wins over
             // y, and y over z. The other two axes go through AtMost.
             bool snapX = dz <= dx && dy <= dx, snapY = !snapX && (dx <= dy && dz <= dy), snapZ = !snapX && !snapY;
-            return new Vector3(Center.x + Sign(px) * (snapX ? Absolute(Extent.x) / 2f : AtMost(apx, Absolute(Extent.x) / 2f)), Center.y + Sign(py) * (snapY ? Absolute(Extent.y) / 2f : AtMost(apy, Absolute(Extent.y) / 2f)), Center.z + Sign(pz) * (snapZ ? Absolute(Extent.z) / 2f : AtMost(apz, Absolute(Extent.z) / 2f)));
+            return new Vector3(Center.x + Sign(px) * (snapX ? hx : AtMost(apx, hx)), Center.y + Sign(py) * (snapY ? hy : AtMost(apy, hy)), Center.z + Sign(pz) * (snapZ ? hz : AtMost(apz, hz)));
         }
         public Boundaries Expand(Vector3 point)
         {
